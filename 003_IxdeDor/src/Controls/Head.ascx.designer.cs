@@ -1,0 +1,7 @@
+namespace IxdeDor.Controls
+{
+    public partial class Head
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlButton btnSearch;
+    }
+}

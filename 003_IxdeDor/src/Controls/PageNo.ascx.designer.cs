@@ -1,0 +1,7 @@
+namespace IxdeDor.Controls
+{
+    public partial class PageNo
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PageDiv;
+    }
+}

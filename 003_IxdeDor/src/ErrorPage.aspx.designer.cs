@@ -1,0 +1,7 @@
+namespace IxdeDor
+{
+    public partial class ErrorPage
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+    }
+}
