@@ -3,9 +3,7 @@ using System.Web.Mail;
 
 using System.Xml;
 using Taobao.Top.Api;
-using Taobao.Top.Api.Domain;
 using Taobao.Top.Api.Request;
-using Taobao.Top.Api.Response;
 
 namespace TaoBaoAPI
 {

@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="FenLei.aspx.cs" Inherits="IxdeDor.FenLei" %>
+<%@ Register Src="~/Controls/Head.ascx" TagName="Head" TagPrefix="uc" %>
+<%@ Register Src="~/Controls/Foot.ascx" TagName="Foot" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>分类</title>
+</head>
+<body>
+    <uc:Head ID="ucHead" runat="server" />
+    <h1>分类</h1>
+    <uc:Foot ID="ucFoot" runat="server" />
+</body>
+</html>

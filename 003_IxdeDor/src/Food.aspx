@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Food.aspx.cs" Inherits="IxdeDor.Food" %>
+<%@ Register Src="~/Controls/Head.ascx" TagName="Head" TagPrefix="uc" %>
+<%@ Register Src="~/Controls/Foot.ascx" TagName="Foot" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>食品</title>
+</head>
+<body>
+    <uc:Head ID="ucHead" runat="server" />
+    <h1>食品</h1>
+    <uc:Foot ID="ucFoot" runat="server" />
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GoBuy.ashx.cs" Inherits="IxdeDor.GoBuy" %>

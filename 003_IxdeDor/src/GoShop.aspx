@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GoShop.aspx.cs" Inherits="IxdeDor.GoShop" %>

@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Other.aspx.cs" Inherits="IxdeDor.Other" %>
+<%@ Register Src="~/Controls/Head.ascx" TagName="Head" TagPrefix="uc" %>
+<%@ Register Src="~/Controls/Foot.ascx" TagName="Foot" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>其它</title>
+</head>
+<body>
+    <uc:Head ID="ucHead" runat="server" />
+    <h1>其它</h1>
+    <uc:Foot ID="ucFoot" runat="server" />
+</body>
+</html>
