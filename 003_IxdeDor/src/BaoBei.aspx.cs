@@ -113,11 +113,11 @@ namespace IxdeDor
                 seller_cids = node["seller_credit_score"].InnerText; //卖家信用
 
                 shop_click_url = Utility.EncodingString(node["shop_click_url"].InnerText); //店铺点击推广的URL
-                // With no shop promotion URL, the link is built from the seller nick, URL-encoded
-                // before the whole string is encoded again.
+                // With no shop promotion URL, the link is built from the seller nick, Base64-encoded
+                // as GoShop reads it, before the whole string is encoded again.
                 if (string.IsNullOrEmpty(shop_click_url))
                 {
-                    shop_click_url = Utility.EncodingString("/GoShop.aspx?nick=" + HttpUtility.UrlEncode(nick_mj)); 
+                    shop_click_url = Utility.EncodingString("/GoShop.aspx?nick=" + Utility.EncodingString(nick_mj)); 
                 }
 
                 BindHot(Tools.dfStrToInt32(cid));

@@ -236,22 +236,26 @@ namespace IxdeDor
             string sort = GetSortAndIink(cid);
             string startprice = Tools.dfStrToTrimStr(Request["sp"]);
             string endprice = Tools.dfStrToTrimStr(Request["ep"]);
-            // The cache key joins cid, page and sort without separators, so two different
-            // combinations can produce the same key. For example, cid 1 page 12 and cid 11 page 2
-            // both give "112" before the sort.
-            string getCache = cid + page + sort + "-" + startprice + "-" + endprice;
+            // The cache key keeps cid, page and sort apart, so cid 16 page 2 and cid 162 page 1
+            // do not share one key.
+            string getCache = cid + "-" + page + "-" + sort + "-" + startprice + "-" + endprice;
+            // With either price bound present, the pager format is rebuilt on both paths so that
+            // sp and ep carry over from page to page.
+            bool priceFilter = Request["sp"] != null || Request["ep"] != null;
+            if (priceFilter)
+            {
+                ucPageNo.LinkFormat = "/TaoBao-" + cid + "-" + HttpUtility.UrlEncode(Request["sort"]) + "-" + HttpUtility.UrlEncode(startprice) + "-" + HttpUtility.UrlEncode(endprice) + "/p{0}";
+            }
             if (Cache[getCache] == null)
             {
                 TaoBaoKe tbk = new TaoBaoKe();
                 tbk.Cid = cid.ToString();
                 tbk.Sort = sort;
-                // The price filter is applied when either bound is present. The pager format is
-                // then rebuilt so that sp and ep carry over from page to page.
-                if (Request["sp"] != null || Request["ep"] != null)
+                // The price filter is applied when either bound is present.
+                if (priceFilter)
                 {
                     tbk.Strat_price = startprice;
                     tbk.End_price = endprice;
-                    ucPageNo.LinkFormat = "/TaoBao-" + cid + "-" + HttpUtility.UrlEncode(Request["sort"]) + "-" + HttpUtility.UrlEncode(startprice) + "-" + HttpUtility.UrlEncode(endprice) + "/p{0}";
                 }
                 tbk.Page_no = page;
                 tbk.Page_size = "24";
@@ -266,8 +270,7 @@ namespace IxdeDor
             }
             else
             {
-                // A cache hit skips the API call; the price-filter pager format set at 279 is not
-                // applied on this path.
+                // A cache hit skips the API call.
                 SetBind((DataSet)Cache[getCache], page, getCache);
             }
         }
@@ -285,9 +288,10 @@ namespace IxdeDor
 
 
             if (pageNo < 1) { pageNo = 1; }
-            // The total is fixed at 3960 rows rather than taken from the API. With the pager's
-            // default of 10 rows per page, this shows 396 pages.
+            // The total is fixed at 3960 rows rather than taken from the API. At the 24 items a
+            // page asked for, this shows 165 pages.
             ucPageNo.TotalRows = 60 * 66;
+            ucPageNo.RowsPerPage = 24;
             ucPageNo.PageNoCount = pageNo;
         }
     }

@@ -13,6 +13,15 @@ List<JsonObject> users = data["users"].AsArray().Select(n => n.AsObject()).ToLis
 List<JsonObject> shops = data["shops"].AsArray().Select(n => n.AsObject()).ToList();
 JsonObject defaults = data["item_defaults"].AsObject();
 List<JsonObject> items = data["items"].AsArray().Select(n => ItemRecord(n.AsObject())).ToList();
+// A series: count items made from one template, {n} standing for each one's num_iid.
+foreach (JsonNode series in data["item_series"].AsArray())
+{
+    for (int k = 0; k < (int)series["count"]; k++)
+    {
+        string n = ((int)series["first_num_iid"] + k).ToString();
+        items.Add(ItemRecord(JsonNode.Parse(series["item"].ToJsonString().Replace("{n}", n)).AsObject()));
+    }
+}
 
 // An item's record: its own fields, then the catalogue's defaults, then what comes from its seller.
 JsonObject ItemRecord(JsonObject item)

@@ -38,7 +38,7 @@ namespace TaoBaoAPI
             objNetResponse = objNetRequest.GetResponse();
             objReader = new System.IO.StreamReader(objNetResponse.GetResponseStream(), objEncoding);
             strResult = objReader.ReadToEnd();
-
+            objNetResponse.Close();
 
             try
             {
@@ -60,7 +60,10 @@ namespace TaoBaoAPI
             finally
             {
                 // 关闭已打开的对象
-                objWriter.Close();
+                if (objWriter != null)
+                {
+                    objWriter.Close();
+                }
              }
             return bReturn;
         }
@@ -84,9 +87,8 @@ namespace TaoBaoAPI
             myRequest = System.Net.WebRequest.Create(url);//与html建立连接
             myResponse = myRequest.GetResponse();
             myReader = new StreamReader(myResponse.GetResponseStream(), encode);
-            // The reader and response are never closed, so the connection stays held until
-            // collection.
             text = myReader.ReadToEnd();
+            myResponse.Close();
             return text;
         }
     }

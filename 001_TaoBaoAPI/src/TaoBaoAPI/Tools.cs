@@ -89,9 +89,11 @@ namespace TaoBaoAPI
             }
             finally
             {
-                // If the StreamWriter constructor throws, objWriter is still null and this Close
-                // call throws instead of the original error.
-                objWriter.Close();
+                // 关闭已打开的对象
+                if (objWriter != null)
+                {
+                    objWriter.Close();
+                }
             }
         }
         #endregion 将网页内容保存为本地文件

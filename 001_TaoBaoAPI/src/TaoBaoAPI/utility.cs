@@ -63,7 +63,10 @@ namespace TaoBaoAPI
                     wr.Timeout = 600;
                     xmlData = new XmlDocument();
                     xmlData.XmlResolver = null;
-                    xmlData.Load(wr.GetResponse().GetResponseStream());
+                    using (WebResponse response = wr.GetResponse())
+                    {
+                        xmlData.Load(response.GetResponseStream());
+                    }
                     return xmlData;
                 }
                 catch

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Security.Cryptography;
+using System.Text;
+using System.Xml;
+using TaoBaoAPI;
+using Xunit;
+
+namespace IxdeDor.Tests
+{
+    /// <summary>
+    /// The library against the running Taobao API stand-in, reached through App.config's
+    /// defaultProxy (jobs 15 and 16).
+    /// </summary>
+    public class ApiTests
+    {
+        static ApiTests()
+        {
+            // Under Mono the test domain applies App.config's defaultProxy only once it is read.
+            System.Net.WebRequest.DefaultWebProxy = System.Net.WebRequest.DefaultWebProxy;
+        }
+
+        [Fact]
+        public void SignedUrlIsFetchedAndReadAsDataSet()
+        {
+            SortedList<string, string> parameters = new SortedList<string, string>();
+            parameters.Add("method", "taobao.itemcats.get");
+            parameters.Add("parent_cid", "16");
+            parameters.Add("fields", "cid,parent_cid,name");
+            string url = Utility.GetPostUrl("s1", parameters);
+
+            string sign;
+            using (MD5 md5 = MD5.Create())
+            {
+                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes("s1fieldscid,parent_cid,namemethodtaobao.itemcats.getparent_cid16"));
+                sign = System.BitConverter.ToString(hash).Replace("-", "");
+            }
+            Assert.StartsWith("http://gw.api.taobao.com/router/rest?fields=cid%2cparent_cid%2cname&method=taobao.itemcats.get&parent_cid=16&sign=" + sign, url);
+
+            // Three fetches in a row: each response must be closed, or the third times out.
+            for (int i = 0; i < 3; i++)
+            {
+                XmlDocument xml = Utility.GetXmlDocument(url);
+                Assert.NotNull(xml);
+                DataTable cats = Utility.GetDataSet("item_cats", xml).Tables["item_cat"];
+                Assert.Equal(new[] { "毛针织衫", "连衣裙" }, new[] { cats.Rows[0]["name"], cats.Rows[1]["name"] });
+                Assert.NotNull(Utility.GetDataSet(xml));
+            }
+        }
+
+        [Fact]
+        public void WrappersFindASellersItemsAndReturnNullForUnknownIds()
+        {
+            XmlNode items = TaoBaoProd.GetItemsSearch("数码小屋");
+            Assert.Equal("items", items.Name);
+            Assert.Equal(8, items.ChildNodes.Count);
+            Assert.Equal("安卓智能手机 双卡双待", items.FirstChild["title"].InnerText);
+
+            Assert.Null(TaoBaoProd.GetItemGet("数码小屋", "9999"));
+            Assert.Null(TaoBaoKe.GetItemsConvert("9999"));
+            Assert.Null(TaoBaoShop.GetShopGet("nobody"));
+        }
+    }
+}
