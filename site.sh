@@ -8,7 +8,6 @@ ROOT=$PWD
 WEB=$ROOT/003_IxdeDor/src
 RUN=$ROOT/.run
 URL=http://127.0.0.1:8180
-export MONO_IOMAP=all
 
 stop() {
     for name in nginx fastcgi api; do
@@ -31,9 +30,9 @@ start() {
     sed "s|@RUN@|$RUN|g; s|@WEB@|$WEB|g" deploy/nginx.conf > "$RUN/nginx.conf"
     nginx -c "$RUN/nginx.conf" &
     echo $! > "$RUN/nginx.pid"
-    # 首次请求时 Mono 编译页面，稍等片刻
+    # 首页答复即就绪（首次请求时 Mono 编译页面，接口替身也随之预热）
     for i in $(seq 1 120); do
-        if curl -s -o /dev/null -w '%{http_code}' "$URL/ErrorPage.aspx" | grep -q 200; then
+        if curl -s -o /dev/null -w "%{http_code}" "$URL/" | grep -q 200; then
             echo "IxdeDor: $URL/"
             return 0
         fi
