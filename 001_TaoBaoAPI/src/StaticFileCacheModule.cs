@@ -18,7 +18,7 @@ public class StaticFileCacheModule : System.Web.IHttpModule
     {
         HttpContext context = ((HttpApplication)sender).Context;
 
-        if (context.Request.AppRelativeCurrentExecutionFilePath.ToLower().EndsWith(".aspx"))
+        if (context.Request.HttpMethod == "GET" && context.Request.AppRelativeCurrentExecutionFilePath.ToLower().EndsWith(".aspx"))
         {
             string staticFilePath = "~/CacheFile/", staticFileName, staticFileRealPath;
 

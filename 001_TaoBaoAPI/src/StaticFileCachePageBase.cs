@@ -33,13 +33,16 @@ public class StaticFileCachePageBase : System.Web.UI.Page
         {
             #region
             string staticFileRealFolder = Server.MapPath("~/CacheFile/"), staticFileName = StaticFileCacheModule.GetFileName(System.Web.HttpContext.Current);
-            if (!System.IO.Directory.Exists(staticFileRealFolder))
+            // 子目录中的页面存于 CacheFile 下的同名子目录
+            string staticFileRealDirectory = Path.GetDirectoryName(staticFileRealFolder + staticFileName);
+            if (!System.IO.Directory.Exists(staticFileRealDirectory))
             {
-                System.IO.Directory.CreateDirectory(staticFileRealFolder);
+                System.IO.Directory.CreateDirectory(staticFileRealDirectory);
             }
             Encoding encode = System.Text.Encoding.GetEncoding("UTF-8");
 
-            using (StreamWriter streamWriter = new StreamWriter(staticFileRealFolder + staticFileName, false, encode))
+            // 同时生成同一页面的请求共用此文件，写入内容相同
+            using (StreamWriter streamWriter = new StreamWriter(new FileStream(staticFileRealFolder + staticFileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite), encode))
             {
                 streamWriter.Write(htmlSource);
             }

@@ -15,10 +15,10 @@ namespace IxdeDor
                 //获得淘宝主页
                 XmlNode shop = TaoBaoShop.GetShopGet(Tools.dfObjectToStr(Utility.DecodingString(Request["nick"])));
                 //获得推广url
-                if (shop != null)
-                {
-                    XmlNode shopConvert =
+                XmlNode shopConvert = shop == null ? null :
                         TaoBaoAPI.TaoBaoKe.GetShopConvert(shop["sid"].InnerText);
+                if (shopConvert != null)
+                {
                     // Sends the visitor to the shop's converted click URL.
                     Response.Redirect(shopConvert["click_url"].InnerText);
                 }

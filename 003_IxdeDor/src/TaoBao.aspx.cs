@@ -89,11 +89,14 @@ namespace IxdeDor
                         XmlNode xmlItemP = TaoBaoItem.GetParentItemCats(parent_cid.ToString());
                         // For a second-level category the crumb links back to the parent, and the
                         // side list shows the parent's children (the siblings) rather than the
-                        // children of the current category.
-                        int catId = Tools.dfStrToInt32(xmlItemP["cid"].InnerText);
-                        ltlCrumb.Text = "<a href='" + UrlWrite.SetCat(catId) + "'>" + xmlItemP["name"].InnerText + "</a> > " + catName;
-                        BindItems(catId.ToString());
-                        Page.Title = catName + " - " + xmlItemP["name"].InnerText + " - " + siteName;
+                        // children of the current category. Without the parent the defaults stay.
+                        if (xmlItemP != null)
+                        {
+                            int catId = Tools.dfStrToInt32(xmlItemP["cid"].InnerText);
+                            ltlCrumb.Text = "<a href='" + UrlWrite.SetCat(catId) + "'>" + xmlItemP["name"].InnerText + "</a> > " + catName;
+                            BindItems(catId.ToString());
+                            Page.Title = catName + " - " + xmlItemP["name"].InnerText + " - " + siteName;
+                        }
                     }
 
 

@@ -99,7 +99,8 @@ app.MapPost("/router/rest", async (HttpRequest request) =>
             root.Add(List("taobaoke_items", "taobaoke_item", items.Where(i => Has(i, "iid", Ids("iids")))));
             break;
         case "taobao.taobaoke.shops.convert":
-            root.Add(List("taobaoke_shops", "taobaoke_shop", shops.Where(sh => Has(sh, "sid", Ids("sids")))));
+            // A shop without a click_url is not in the Taobaoke programme and converts to nothing.
+            root.Add(List("taobaoke_shops", "taobaoke_shop", shops.Where(sh => Has(sh, "sid", Ids("sids")) && sh["click_url"] != null)));
             break;
         case "taobao.taobaoke.items.detail.get":
             string[] outer = { "click_url", "seller_credit_score", "shop_click_url" };

@@ -1,7 +1,11 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Xml;
 using TaoBaoAPI;
 using Xunit;
@@ -46,6 +50,24 @@ namespace IxdeDor.Tests
                 Assert.Equal(new[] { "毛针织衫", "连衣裙" }, new[] { cats.Rows[0]["name"], cats.Rows[1]["name"] });
                 Assert.NotNull(Utility.GetDataSet(xml));
             }
+
+            // An answer that takes a second is still waited for.
+            TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
+            slow.Start();
+            Task.Run(() =>
+            {
+                using (TcpClient client = slow.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    stream.Read(new byte[4096], 0, 4096);
+                    Thread.Sleep(1000);
+                    byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 25\r\nConnection: close\r\n\r\n<itemcats_get_response />");
+                    stream.Write(answer, 0, answer.Length);
+                }
+            });
+            XmlDocument slowXml = Utility.GetXmlDocument("http://127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port + "/router/rest");
+            slow.Stop();
+            Assert.Equal("itemcats_get_response", slowXml.DocumentElement.Name);
         }
 
         [Fact]

@@ -14,13 +14,19 @@ namespace IxdeDor.Tests
         public static readonly string Url = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8180";
         public static readonly string Root = Environment.GetEnvironmentVariable("SITE_ROOT") ?? "../../../../../003_IxdeDor/src";
 
-        /// <summary>One request, redirects not followed: the status, the Location header and the body.</summary>
-        public static Tuple<int, string, string> Get(string path, string host = null, string referer = null)
+        /// <summary>One request, redirects not followed: the status, the Location header and the body. With a form, a POST.</summary>
+        public static Tuple<int, string, string> Get(string path, string host = null, string referer = null, string form = null)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : Url + path);
             request.AllowAutoRedirect = false;
             if (host != null) request.Host = host;
             if (referer != null) request.Referer = referer;
+            if (form != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                using (StreamWriter body = new StreamWriter(request.GetRequestStream())) body.Write(form);
+            }
             HttpWebResponse response;
             try
             {

@@ -96,11 +96,23 @@ namespace IxdeDor.Tests
             Assert.Contains(">2</a>", pager);
             Assert.DoesNotContain(">3</a>", pager);
 
-            foreach (string key in new[] { "赌博", "没有这种东西" })
+            // A blank line in the word list blocks nothing.
+            string words = Path.Combine(Site.Root, "App_Data", "mingan.txt");
+            byte[] list = File.ReadAllBytes(words);
+            try
             {
-                string none = Site.Page("/Search.aspx?key=" + HttpUtility.UrlEncode(key));
-                Assert.Contains("<div id=\"PanNoShow\">", none);
-                Assert.DoesNotContain("id=\"PanShow\"", none);
+                File.WriteAllBytes(words, list.Concat(new byte[] { 13, 10, 13, 10 }).ToArray());
+                Assert.Equal(24, Site.ItemIds(List(Site.Page("/Search.aspx?key=" + HttpUtility.UrlEncode("秋冬款")))).Length);
+                foreach (string key in new[] { "赌博", "没有这种东西" })
+                {
+                    string none = Site.Page("/Search.aspx?key=" + HttpUtility.UrlEncode(key));
+                    Assert.Contains("<div id=\"PanNoShow\">", none);
+                    Assert.DoesNotContain("id=\"PanShow\"", none);
+                }
+            }
+            finally
+            {
+                File.WriteAllBytes(words, list);
             }
 
             string q = Site.Page("/Search.aspx?key=" + HttpUtility.UrlEncode("秋冬款") + "&q=" + HttpUtility.UrlEncode("手机"));
@@ -148,6 +160,8 @@ namespace IxdeDor.Tests
         {
             Assert.Equal("http://s.click.example.com/shop?sid=5002", Site.Get("/GoShop.aspx?nick=" + Utility.EncodingString("数码小屋")).Item2);
             Assert.Equal(Site.Url + "/Lady.aspx", Site.Get("/GoShop.aspx?nick=" + Utility.EncodingString("nobody"), referer: Site.Url + "/Lady.aspx").Item2);
+            // A shop outside the Taobaoke programme converts to nothing: back as well.
+            Assert.Equal(Site.Url + "/Lady.aspx", Site.Get("/GoShop.aspx?nick=" + Utility.EncodingString("小巷杂货"), referer: Site.Url + "/Lady.aspx").Item2);
         }
 
         [Fact]
@@ -192,6 +206,23 @@ namespace IxdeDor.Tests
             Assert.True(File.Exists(file));
             File.WriteAllText(file, "<p>from CacheFile</p>");
             Assert.Equal("<p>from CacheFile</p>", Site.Page("/TaoBao.aspx?cid=1512&cache=1"));
+            // A form posted back to the page is processed, not answered from the file.
+            Tuple<int, string, string> posted = Site.Get("/TaoBao.aspx?cid=1512&cache=1", form: "key=x");
+            Assert.Equal(200, posted.Item1);
+            Assert.Contains("安卓智能手机", posted.Item3);
+
+            // A page in a subfolder is saved under the same subfolder of CacheFile.
+            string page = Path.Combine(Site.Root, "Controls", "CacheTest.aspx");
+            try
+            {
+                File.WriteAllText(page, "<%@ Page Language=\"C#\" Inherits=\"StaticFileCachePageBase\" %><p>in a subfolder</p>");
+                Assert.Equal("<p>in a subfolder</p>", Site.Page("/Controls/CacheTest.aspx"));
+                Assert.True(File.Exists(Path.Combine(Site.Root, "CacheFile", "controls", "cachetest.html")));
+            }
+            finally
+            {
+                File.Delete(page);
+            }
         }
 
         [Fact]
@@ -223,12 +254,13 @@ namespace IxdeDor.Tests
         public void PagesAreSavedToFilesAndFetched()
         {
             string saved = Path.GetTempFileName(), created = Path.GetTempFileName();
-            Assert.True(AspxToHtml.ToHtml(Site.Url + "/Lady.aspx", saved));
-            Assert.Contains("<h1>女人</h1>", File.ReadAllText(saved));
             Tools.CreateHtml(Site.Url + "/Man.aspx", created);
             Assert.Contains("<h1>男人</h1>", File.ReadAllText(created));
+            // Three of each in a row: each response must be closed, or the third times out.
             for (int i = 0; i < 3; i++)
             {
+                Assert.True(AspxToHtml.ToHtml(Site.Url + "/Lady.aspx", saved));
+                Assert.Contains("<h1>女人</h1>", File.ReadAllText(saved));
                 Assert.Contains("<h1>美容</h1>", AspxToHtml.getWebHtml(Site.Url + "/Beauty.aspx"));
             }
             Assert.Throws<DirectoryNotFoundException>(() => Tools.CreateHtml(Site.Url + "/Man.aspx", Path.Combine(saved + ".missing", "x.html")));

@@ -384,9 +384,9 @@ namespace TaoBaoAPI
            
             foreach (string ver in verList)
             {
-                // Each line may hold several words separated by '|'. An empty entry, for example
-                // from a trailing '|', matches everything in contains mode.
-                string[] strValue= ver.Split('|');
+                // Each line may hold several words separated by '|'; empty entries, from a blank
+                // line or a trailing '|', are skipped.
+                string[] strValue= ver.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < strValue.Length; i++)
                 {
                     // When matching is "1" the whole input must equal a word; any other value

@@ -28,7 +28,7 @@ namespace TaoBaoAPI
         public static string siteFile = ConfigurationManager.AppSettings["siteFile"];
 
         public static string pid = ConfigurationManager.AppSettings["pid"];
-        public static string pidNum = ConfigurationManager.AppSettings["pid"].Substring(3, 8);
+        public static string pidNum = ConfigurationManager.AppSettings["pid"].Split('_')[1];
 
         public static string app_key = ConfigurationManager.AppSettings["app_key"]; //appKey
 

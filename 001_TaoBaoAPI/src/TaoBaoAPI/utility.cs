@@ -60,7 +60,7 @@ namespace TaoBaoAPI
                     WebRequest wr = WebRequest.Create(new Uri(url));
                     wr.ContentType = "application/x-www-form-urlencoded";
                     wr.Method = "POST";
-                    wr.Timeout = 600;
+                    wr.Timeout = 6000;
                     xmlData = new XmlDocument();
                     xmlData.XmlResolver = null;
                     using (WebResponse response = wr.GetResponse())
@@ -75,7 +75,7 @@ namespace TaoBaoAPI
                     n++;
                 }
             }
-            return xmlData;
+            return null;
         }
 
         public static string GetPostUrl(string app_secret, SortedList<string, string> parameters)
