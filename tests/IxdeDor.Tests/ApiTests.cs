@@ -13,15 +13,16 @@ using Xunit;
 namespace IxdeDor.Tests
 {
     /// <summary>
-    /// The library against the running Taobao API stand-in, reached through App.config's
-    /// defaultProxy (jobs 15 and 16).
+    /// The library against the running Taobao API stand-in, reached as the site reaches it
+    /// through web.config's defaultProxy (jobs 15 and 16).
     /// </summary>
     public class ApiTests
     {
         static ApiTests()
         {
-            // Under Mono the test domain applies App.config's defaultProxy only once it is read.
-            System.Net.WebRequest.DefaultWebProxy = System.Net.WebRequest.DefaultWebProxy;
+            // Set here, not read from App.config: under Mono that read races with the other
+            // test classes' first use of the configuration, and may find no proxy.
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:5180", true);
         }
 
         [Fact]
