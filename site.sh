@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # 构建并启动网站：Taobao 开放平台接口替身（stubs/TopApiServer）、fastcgi-mono-server4 与 nginx，均只监听 127.0.0.1。
 #   ./site.sh start   构建、启动并打印网址，Ctrl-C 结束
-#   ./site.sh test    构建、以干净的 003_IxdeDor/src/CacheFile 启动，运行全部测试，再结束所启动的进程
+#   ./site.sh test    构建、以干净的 IxdeDor/CacheFile 启动，运行全部测试，再结束所启动的进程
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
-WEB=$ROOT/003_IxdeDor/src
+WEB=$ROOT/IxdeDor
 RUN=$ROOT/.run
 URL=http://127.0.0.1:8180
 
@@ -19,7 +19,7 @@ stop() {
 }
 
 start() {
-    dotnet build -nologo -v q 003_IxdeDor/IxdeDor.csproj
+    dotnet build -nologo -v q IxdeDor/IxdeDor.csproj
     dotnet build -nologo -v q stubs/TopApiServer/TopApiServer.csproj
     mkdir -p "$RUN"
     trap stop EXIT

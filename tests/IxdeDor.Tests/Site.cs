@@ -12,7 +12,7 @@ namespace IxdeDor.Tests
     public static class Site
     {
         public static readonly string Url = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8180";
-        public static readonly string Root = Environment.GetEnvironmentVariable("SITE_ROOT") ?? "../../../../../003_IxdeDor/src";
+        public static readonly string Root = Environment.GetEnvironmentVariable("SITE_ROOT") ?? "../../../../../IxdeDor";
 
         /// <summary>One request, redirects not followed: the status, the Location header and the body. With a form, a POST.</summary>
         public static Tuple<int, string, string> Get(string path, string host = null, string referer = null, string form = null)
