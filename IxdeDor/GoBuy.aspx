@@ -1,1 +1,1 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GoBuy.ashx.cs" Inherits="IxdeDor.GoBuy" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GoBuy.aspx.cs" Inherits="IxdeDor.GoBuy" %>
