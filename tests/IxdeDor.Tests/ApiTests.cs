@@ -13,8 +13,8 @@ using Xunit;
 namespace IxdeDor.Tests
 {
     /// <summary>
-    /// The library against the running Taobao API stand-in, reached as the site reaches it
-    /// through web.config's defaultProxy (jobs 15 and 16).
+    /// The library against the running Taobao API stand-in, reached through a proxy set as
+    /// web.config's defaultProxy sets the site's.
     /// </summary>
     public class ApiTests
     {

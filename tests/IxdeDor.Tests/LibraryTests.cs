@@ -6,7 +6,7 @@ using Xunit;
 namespace IxdeDor.Tests
 {
     /// <summary>
-    /// Library rules that need no server (job 14), the app-key list and UrlWrite's links with
+    /// Library rules that need no server, the app-key list and UrlWrite's links with
     /// isUrlWrite 0 (settings from App.config).
     /// </summary>
     public class LibraryTests

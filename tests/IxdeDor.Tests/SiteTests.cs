@@ -10,7 +10,7 @@ using Xunit;
 namespace IxdeDor.Tests
 {
     /// <summary>
-    /// The pages of the started site over HTTP, with the Taobao API stand-in's catalogue (jobs 1-13).
+    /// The pages of the started site over HTTP, with the Taobao API stand-in's catalogue.
     /// </summary>
     public class SiteTests
     {
