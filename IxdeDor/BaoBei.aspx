@@ -24,7 +24,7 @@
             <li>所在地：<%= location %></li>
             <li>新旧程度：<%= GetStuff(stuff_status) %></li>
             <li>卖家：<%= nick_mj %></li>
-            <li>卖家信用：<%= seller_cids %></li>
+            <li>卖家信用：<%= seller_credit %></li>
         </ul>
         <a class="buy" href="javascript:;" data-url="<%= click_url %>" onclick="go(this)">去购买</a>
         <a class="shop" href="javascript:;" data-url="<%= shop_click_url %>" onclick="go(this)">进店逛逛</a>

@@ -12,7 +12,7 @@ namespace IxdeDor
     {
         public string approve_status, auction_point, auto_repost, cid, click_url, commission, delist_time, desc, detail_url,
         ems_fee, express_fee, freight_payer, has_discount, has_invoice, has_showcase, has_warranty, iid, increment, input_pids,
-        input_str, is_virtural, itemimg, list_time, location, modified, nick, nick_mj, num, num_iid, pic_path, post_fee, postage_id, price, product_id, property_alias, propimg, props, seller_cids, shop_click_url, siteName, sku, stuff_status, title, type, user_id, valid_thru, video;
+        input_str, is_virtural, itemimg, list_time, location, modified, nick, nick_mj, num, num_iid, pic_path, post_fee, postage_id, price, product_id, property_alias, propimg, props, seller_credit, shop_click_url, siteName, sku, stuff_status, title, type, user_id, valid_thru, video;
 
         /// <summary>
         /// Fills rptHot with four items from category cid, sorted by commission in descending
@@ -110,7 +110,7 @@ namespace IxdeDor
                 {
                     click_url = Utility.EncodingString("/GoBuy.aspx?iid=" + num_iids); 
                 }
-                seller_cids = node["seller_credit_score"].InnerText; //卖家信用
+                seller_credit = node["seller_credit_score"].InnerText; //卖家信用
 
                 shop_click_url = Utility.EncodingString(node["shop_click_url"].InnerText); //店铺点击推广的URL
                 // With no shop promotion URL, the link is built from the seller nick, Base64-encoded
@@ -135,8 +135,8 @@ namespace IxdeDor
             {
                 user_id = user["user_id"].InnerText;
                 // Credit level is read by position, as the seventh child of the user node. This
-                // overwrites any seller_cids set earlier.
-                seller_cids = user.ChildNodes[6]["level"].InnerText;
+                // overwrites any seller_credit set earlier.
+                seller_credit = user.ChildNodes[6]["level"].InnerText;
             }
         }
 

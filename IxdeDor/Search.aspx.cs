@@ -35,7 +35,7 @@ namespace IxdeDor
                 {
                     PanNoShow.Visible = true; PanShow.Visible = false; return;
                 }
-                BindTaobo(cid, key);
+                BindTaobao(cid, key);
             }
 
         }
@@ -47,7 +47,7 @@ namespace IxdeDor
         /// <param name="cid">当前分类ID</param>
         /// <param name="key">关键字</param>
         /// <returns></returns>
-        private String GetSortAndIink(Int32 cid, String key)
+        private String GetSortAndLink(Int32 cid, String key)
         {
             //无匹配项时，默认返回
             String getSort = "commissionNum_desc";
@@ -144,14 +144,14 @@ namespace IxdeDor
 
         }
 
-        private void BindTaobo(Int32 cid, String key)
+        private void BindTaobao(Int32 cid, String key)
         {
             TaoBaoKe tbk = new TaoBaoKe();
             tbk.Cid = cid.ToString();
             // An empty keyword is sent as a single space. A null keyword is passed through
             // unchanged.
             tbk.Keyword = key == string.Empty ? " " : key;
-            tbk.Sort = GetSortAndIink(cid, key);
+            tbk.Sort = GetSortAndLink(cid, key);
             // The page number is passed raw from the query string, while the pager below clamps it
             // to at least 1.
             tbk.Page_no = Request["page"];

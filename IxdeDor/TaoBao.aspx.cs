@@ -44,7 +44,7 @@ namespace IxdeDor
                 cid = Tools.dfStrToInt32(Request["cid"].ToString());
                 // The products are bound before the category lookup, because GetItemInfo
                 // overwrites the cid field with the value the lookup returns.
-                BindTaobo(cid);
+                BindTaobao(cid);
                 GetItemInfo(cid);
             }
            
@@ -121,7 +121,7 @@ namespace IxdeDor
         /// </summary>
         /// <param name="cid">当前分类ID</param>
         /// <returns></returns>
-        private String GetSortAndIink(Int32 cid)
+        private String GetSortAndLink(Int32 cid)
         {
             //无匹配项时，默认返回
             String getSort = "commissionNum_desc";
@@ -230,18 +230,18 @@ namespace IxdeDor
         /// 绑定淘宝客
         /// </summary>
         /// <param name="cid"></param>
-        private void BindTaobo(Int32 cid)
+        private void BindTaobao(Int32 cid)
         {
             // 淘宝客实例化
             string page = Tools.dfObjectToStr(Request["page"]);
             // The sort must be resolved before the cache key is built, because the key includes
             // the sort string.
-            string sort = GetSortAndIink(cid);
+            string sort = GetSortAndLink(cid);
             string startprice = Tools.dfStrToTrimStr(Request["sp"]);
             string endprice = Tools.dfStrToTrimStr(Request["ep"]);
             // The cache key keeps cid, page and sort apart, so cid 16 page 2 and cid 162 page 1
             // do not share one key.
-            string getCache = cid + "-" + page + "-" + sort + "-" + startprice + "-" + endprice;
+            string cacheKey = cid + "-" + page + "-" + sort + "-" + startprice + "-" + endprice;
             // With either price bound present, the pager format is rebuilt on both paths so that
             // sp and ep carry over from page to page.
             bool priceFilter = Request["sp"] != null || Request["ep"] != null;
@@ -249,7 +249,7 @@ namespace IxdeDor
             {
                 ucPageNo.LinkFormat = "/TaoBao-" + cid + "-" + HttpUtility.UrlEncode(Request["sort"]) + "-" + HttpUtility.UrlEncode(startprice) + "-" + HttpUtility.UrlEncode(endprice) + "/p{0}";
             }
-            if (Cache[getCache] == null)
+            if (Cache[cacheKey] == null)
             {
                 TaoBaoKe tbk = new TaoBaoKe();
                 tbk.Cid = cid.ToString();
@@ -257,7 +257,7 @@ namespace IxdeDor
                 // The price filter is applied when either bound is present.
                 if (priceFilter)
                 {
-                    tbk.Strat_price = startprice;
+                    tbk.Start_price = startprice;
                     tbk.End_price = endprice;
                 }
                 tbk.Page_no = page;
@@ -267,17 +267,17 @@ namespace IxdeDor
                 {
                     // Results are cached with a one-day sliding expiration, so a key that keeps
                     // being requested stays cached.
-                    Cache.Insert(getCache, ds, null, System.Web.Caching.Cache.NoAbsoluteExpiration, TimeSpan.FromDays(1.0D));
-                    SetBind(ds, page, getCache);
+                    Cache.Insert(cacheKey, ds, null, System.Web.Caching.Cache.NoAbsoluteExpiration, TimeSpan.FromDays(1.0D));
+                    SetBind(ds, page, cacheKey);
                 }
             }
             else
             {
                 // A cache hit skips the API call.
-                SetBind((DataSet)Cache[getCache], page, getCache);
+                SetBind((DataSet)Cache[cacheKey], page, cacheKey);
             }
         }
-        private void SetBind(DataSet ds, string page, string getCache)
+        private void SetBind(DataSet ds, string page, string cacheKey)
         {
 
             rptList.DataSource = ds;
@@ -285,7 +285,7 @@ namespace IxdeDor
 
             // An empty result is evicted, so the next request queries the API again instead of
             // serving the empty set for a day.
-            if (rptList.Items.Count == 0) { Cache.Remove(getCache); }
+            if (rptList.Items.Count == 0) { Cache.Remove(cacheKey); }
 
             Int32 pageNo = Tools.dfStrToInt32(page);
 

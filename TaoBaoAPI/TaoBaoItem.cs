@@ -19,19 +19,19 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public static DataSet GetItemCats(string parent_cid)
         {
-            System.Data.DataSet flag = null;
+            System.Data.DataSet result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoItem.GetItemCats(parent_cid, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoItem.GetItemCats(parent_cid, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -44,7 +44,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 获取淘宝类目资料
@@ -57,10 +57,10 @@ namespace TaoBaoAPI
             req.ParentCid = Convert.ToUInt32(parent_cid);
             req.Fields = Fields;
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
-            return Utility.GetDataSet("item_cats", xmlRcsp);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
+            return Utility.GetDataSet("item_cats", xmlResp);
         }
 
         /// <summary>
@@ -70,19 +70,19 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public static System.Xml.XmlNode GetParentItemCats(string cids)
         {
-            System.Xml.XmlNode flag = null;
+            System.Xml.XmlNode result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoItem.GetParentItemCats(cids, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoItem.GetParentItemCats(cids, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -95,7 +95,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 获得上级信息
@@ -109,10 +109,10 @@ namespace TaoBaoAPI
             req.Cids = cids;
             req.Fields = Fields;
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
-            return xmlRcsp.SelectNodes("itemcats_get_response/item_cats/item_cat[cid='" + cids + "']").Item(0);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
+            return xmlResp.SelectNodes("itemcats_get_response/item_cats/item_cat[cid='" + cids + "']").Item(0);
 
         }
     }

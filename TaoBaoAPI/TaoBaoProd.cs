@@ -15,19 +15,19 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public static System.Xml.XmlNode GetItemGet(string nick, string iid)
         {
-            System.Xml.XmlNode flag = null;
+            System.Xml.XmlNode result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoProd.GetItemGet(nick, iid, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoProd.GetItemGet(nick, iid, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -40,7 +40,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 获取单个淘宝产品信息
@@ -50,14 +50,14 @@ namespace TaoBaoAPI
         {
             TopXmlRestClient client = new TopXmlRestClient("http://gw.api.taobao.com/router/rest", appKey, appSecret);
             ItemGetRequest req = new ItemGetRequest();
-            req.Fields = "iid,detail_url,num_iid,title,nick,type,cid,seller_cids,props,input_pids,input_str,desc,pic_url,num,valid_thru,list_time,delist_time,stuff_status,location,price,post_fee,express_fee,ems_fee,has_discount,freight_payer,has_invoice,has_warranty,has_showcase,modified,increment,auto_repost,approve_status,postage_id,product_id,auction_point,property_alias,itemimg,propimg,sku,outer_id,is_virtural,is_taobao,is_ex,video";
+            req.Fields = "iid,detail_url,num_iid,title,nick,type,cid,seller_credit,props,input_pids,input_str,desc,pic_url,num,valid_thru,list_time,delist_time,stuff_status,location,price,post_fee,express_fee,ems_fee,has_discount,freight_payer,has_invoice,has_warranty,has_showcase,modified,increment,auto_repost,approve_status,postage_id,product_id,auction_point,property_alias,itemimg,propimg,sku,outer_id,is_virtural,is_taobao,is_ex,video";
             req.Nick = nick;
             req.Iid = iid;
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
-            XmlNode itemNode = xmlRcsp.DocumentElement.ChildNodes.Item(0);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
+            XmlNode itemNode = xmlResp.DocumentElement.ChildNodes.Item(0);
             return itemNode;
         }
         /// <summary>
@@ -66,19 +66,19 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public static System.Xml.XmlNode GetItemsSearch(string nick)
         {
-            System.Xml.XmlNode flag = null;
+            System.Xml.XmlNode result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoProd.GetItemsSearch(nick, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoProd.GetItemsSearch(nick, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -91,7 +91,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 搜索卖家的淘宝产品资料
@@ -101,13 +101,13 @@ namespace TaoBaoAPI
         {
             TopXmlRestClient client = new TopXmlRestClient("http://gw.api.taobao.com/router/rest", appKey, appSecret);
             ItemsSearchRequest req = new ItemsSearchRequest();
-            req.Fields = "iid,title,cid,pic_path,price,seller_cids,desc,sku";
+            req.Fields = "iid,title,cid,pic_path,price,seller_credit,desc,sku";
             req.Nicks = nick;
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
-            XmlNode itemNode = xmlRcsp.DocumentElement.ChildNodes.Item(0);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
+            XmlNode itemNode = xmlResp.DocumentElement.ChildNodes.Item(0);
             return itemNode;
         }
     }

@@ -51,14 +51,14 @@ namespace TaoBaoAPI
             System.Net.WebRequest objNetRequest = System.Net.WebRequest.Create(url);
             // Request and read failures here happen before any try block, so they reach the caller
             // directly.
-            System.Net.WebResponse objNetWsponse = objNetRequest.GetResponse();
-            objReader = new System.IO.StreamReader(objNetWsponse.GetResponseStream(), objEncoding);
+            System.Net.WebResponse objNetResponse = objNetRequest.GetResponse();
+            objReader = new System.IO.StreamReader(objNetResponse.GetResponseStream(), objEncoding);
             try
             {
 
                 // This opens a second reader over the same response stream, replacing the one
                 // created above; only this second reader gets closed.
-                objReader = new System.IO.StreamReader(objNetWsponse.GetResponseStream(), objEncoding);
+                objReader = new System.IO.StreamReader(objNetResponse.GetResponseStream(), objEncoding);
 
                 strResult = objReader.ReadToEnd();
 
@@ -311,16 +311,16 @@ namespace TaoBaoAPI
         /// 截取字符串  
         /// </summary>
         /// <param name="str">原字符串</param>
-        /// <param name="lenght">需要截取的长度</param>
+        /// <param name="length">需要截取的长度</param>
         /// <returns></returns>
-        public static string InterceptStr(string str, int lenght)
+        public static string InterceptStr(string str, int length)
         {
 
-            // lenght counts UTF-16 code units, so a surrogate pair can be split. A null str
+            // length counts UTF-16 code units, so a surrogate pair can be split. A null str
             // throws.
-            if (str.Length > lenght)
+            if (str.Length > length)
             {
-                return str.Substring(0, lenght);
+                return str.Substring(0, length);
             }
             else
             {
@@ -332,17 +332,17 @@ namespace TaoBaoAPI
         /// 截取字符串  
         /// </summary>
         /// <param name="str">原字符串</param>
-        /// <param name="lenght">需要截取的长度</param>
+        /// <param name="length">需要截取的长度</param>
         /// <param name="spilth">切割连接符  &hellip;   &mldr;</param>
         /// <returns></returns>
-        public static string InterceptStr(string str, int lenght,string spilth)
+        public static string InterceptStr(string str, int length,string spilth)
         {
 
-            if (str.Length > lenght)
+            if (str.Length > length)
             {
-                // The suffix is appended after cutting, so the result is lenght plus the suffix
+                // The suffix is appended after cutting, so the result is length plus the suffix
                 // length, for example 10 + 1 = 11.
-                return str.Substring(0, lenght)+spilth;
+                return str.Substring(0, length)+spilth;
             }
             else
             {

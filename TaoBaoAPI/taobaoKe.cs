@@ -21,7 +21,7 @@ namespace TaoBaoAPI
         private string _start_commissionNum;  //起始佣金
         private string _start_commissionRate; //起始返点，如：5
         private string _start_credit;         //卖家等级低限
-        private string _strat_price;          //开始价格
+        private string _start_price;          //开始价格
 
 
         private static string app_key = Config.app_key; //appKey
@@ -42,19 +42,19 @@ namespace TaoBaoAPI
         /// <returns>/taobaoke_items_convert_response/taobaoke_items/taobaoke_item</returns>
         public static System.Xml.XmlNode GetItemsConvert(string iid)
         {
-            System.Xml.XmlNode flag = null;
+            System.Xml.XmlNode result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoKe.GetItemsConvert(iid, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoKe.GetItemsConvert(iid, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -67,7 +67,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 根据淘宝产品编号获取返点信息
@@ -82,10 +82,10 @@ namespace TaoBaoAPI
             req.Nick = Config.nick;
             req.Iids = iid;
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
-            XmlNode ndPromotion = xmlRcsp.DocumentElement.ChildNodes.Item(0);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
+            XmlNode ndPromotion = xmlResp.DocumentElement.ChildNodes.Item(0);
             return ndPromotion.FirstChild;
         }
 
@@ -99,19 +99,19 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public static System.Xml.XmlNode GetItemsDetail(string num_iids)
         {
-            System.Xml.XmlNode flag = null;
+            System.Xml.XmlNode result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoKe.GetItemsDetail(num_iids, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoKe.GetItemsDetail(num_iids, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -124,7 +124,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 获取单个返点商品信息
@@ -135,17 +135,17 @@ namespace TaoBaoAPI
         {
             TopXmlRestClient client = new TopXmlRestClient("http://gw.api.taobao.com/router/rest", appKey, appSecret);
             TaobaokeItemsDetailGetRequest req = new TaobaokeItemsDetailGetRequest();
-            req.Fields = "click_url,shop_click_url,seller_credit_score,iid,detail_url,num_iid,title,nick,type,cid,seller_cids,props,input_pids,input_str,"
+            req.Fields = "click_url,shop_click_url,seller_credit_score,iid,detail_url,num_iid,title,nick,type,cid,seller_credit,props,input_pids,input_str,"
                        + "desc,pic_url,num,valid_thru,list_time,delist_time,stuff_status,location,price,post_fee,express_fee,ems_fee,has_discount,"
                        + "freight_payer,has_invoice,has_warranty,has_showcase,modified,increment,auto_repost,approve_status,postage_id,"
                        + "product_id,auction_point,property_alias,itemimg,propimg,sku,outer_id,is_virtural,is_taobao,is_ex,video,volume";
             req.Nick = nick;
             req.NumIids = num_iids;
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
-            XmlNode ndPromotion = xmlRcsp.DocumentElement.ChildNodes.Item(0);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
+            XmlNode ndPromotion = xmlResp.DocumentElement.ChildNodes.Item(0);
             return ndPromotion.FirstChild;
         }
         #endregion
@@ -157,19 +157,19 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public static DataSet GetItemsGet(TaoBaoAPI.TaoBaoKe model)
         {
-            System.Data.DataSet flag = null;
+            System.Data.DataSet result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoKe.GetItemsGet(model, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoKe.GetItemsGet(model, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -182,7 +182,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 获取淘宝客信息
@@ -192,20 +192,20 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public DataSet GetItemsGet(TaoBaoAPI.TaoBaoKe model, out int count)
         {
-            System.Data.DataSet flag = null;
+            System.Data.DataSet result = null;
             count = 0;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = (this).GetItemsGet(model, app_key, app_secret, out count);
+                    result = (this).GetItemsGet(model, app_key, app_secret, out count);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -218,7 +218,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 获取淘宝正品返点资料
@@ -235,7 +235,7 @@ namespace TaoBaoAPI
             }
             req.Nick = nick;
             req.Keyword = model.Keyword;
-            req.StartPrice = model.Strat_price;
+            req.StartPrice = model.Start_price;
             req.EndPrice = model.End_price;
             req.Area = model.Area;
             req.StartCredit = model.Start_credit;
@@ -244,11 +244,11 @@ namespace TaoBaoAPI
             req.PageNo = Tools.dfStrToInt32(model.Page_no);
             req.PageSize = Tools.dfStrToInt32(model.Page_size);
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
 
-            return Utility.GetDataSet("taobaoke_items", xmlRcsp);
+            return Utility.GetDataSet("taobaoke_items", xmlResp);
         }
         /// <summary>
         /// 获取淘宝正品返点资料
@@ -265,7 +265,7 @@ namespace TaoBaoAPI
             }
             req.Nick = nick;
             req.Keyword = model.Keyword;
-            req.StartPrice = model.Strat_price;
+            req.StartPrice = model.Start_price;
             req.EndPrice = model.End_price;
             req.Area = model.Area;
             req.StartCredit = model.Start_credit;
@@ -274,19 +274,19 @@ namespace TaoBaoAPI
             req.PageNo = Tools.dfStrToInt32(model.Page_no);
             req.PageSize = Tools.dfStrToInt32(model.Page_size);
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
             try
             {
-                count = int.Parse(xmlRcsp.SelectSingleNode("//total_results").InnerText);
+                count = int.Parse(xmlResp.SelectSingleNode("//total_results").InnerText);
             }
             catch
             {
                 count = 0;
             }
             count = count > 4000 ? 4000 : count;
-            return Utility.GetDataSet("taobaoke_items", xmlRcsp);
+            return Utility.GetDataSet("taobaoke_items", xmlResp);
         }
 
         /// <summary>
@@ -312,19 +312,19 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public static System.Xml.XmlNode GetShopConvert(string sids)
         {
-            System.Xml.XmlNode flag = null;
+            System.Xml.XmlNode result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoKe.GetShopConvert(sids, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoKe.GetShopConvert(sids, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -337,7 +337,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 获取淘宝店铺返点信息
@@ -352,10 +352,10 @@ namespace TaoBaoAPI
             req.Nick = Config.nick;
             req.Sids = sids;
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
-            XmlNode ndPromotion = xmlRcsp.DocumentElement.ChildNodes.Item(0);
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
+            XmlNode ndPromotion = xmlResp.DocumentElement.ChildNodes.Item(0);
             return ndPromotion.FirstChild;
         }
 
@@ -436,10 +436,10 @@ namespace TaoBaoAPI
             get { return _start_credit; }
             set { _start_credit = value; }
         }
-        public string Strat_price
+        public string Start_price
         {
-            get { return _strat_price; }
-            set { _strat_price = value; }
+            get { return _start_price; }
+            set { _start_price = value; }
         }
         #endregion
     }

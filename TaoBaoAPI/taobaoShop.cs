@@ -16,19 +16,19 @@ namespace TaoBaoAPI
         /// <returns></returns>
         public static System.Xml.XmlNode GetShopGet(string nick)
         {
-            System.Xml.XmlNode flag = null;
+            System.Xml.XmlNode result = null;
             int appkcount = Utility.AppKeyCount();
             if (appkcount == 0)
             {
                 try
                 {
-                    flag = TaoBaoAPI.TaoBaoShop.GetShopGet(nick, app_key, app_secret);
+                    result = TaoBaoAPI.TaoBaoShop.GetShopGet(nick, app_key, app_secret);
                 }
                 catch
                 {
                     return null;
                 }
-                return flag;
+                return result;
             }
             for (int i = 0; i < appkcount; i++)
             {
@@ -41,7 +41,7 @@ namespace TaoBaoAPI
                     continue;
                 }
             }
-            return flag;
+            return result;
         }
         /// <summary>
         /// 获取单个淘宝店铺信息
@@ -54,10 +54,10 @@ namespace TaoBaoAPI
             req.Fields = "sid,cid,nick,title,desc,bulletin,pic_path,created,modified";
             req.Nick = nick;
             string resultStr = client.GetResponse(req);
-            XmlDocument xmlRcsp = new XmlDocument();
-            xmlRcsp.XmlResolver = null;
-            xmlRcsp.LoadXml(resultStr);
-            XmlNodeList xmlNodeList = xmlRcsp.SelectNodes("shop_get_response/shop");
+            XmlDocument xmlResp = new XmlDocument();
+            xmlResp.XmlResolver = null;
+            xmlResp.LoadXml(resultStr);
+            XmlNodeList xmlNodeList = xmlResp.SelectNodes("shop_get_response/shop");
             return xmlNodeList.Item(0);
         }
     }

@@ -28,10 +28,10 @@ namespace IxdeDor.Controls
 
             // When SetWebName returns a non-empty string, it is written out and the response is
             // ended, so no page that includes this header renders past this point.
-            string SetWebName = TaoBaoLib.Identity.SetWebName();
-            if (!string.IsNullOrEmpty(SetWebName))
+            string webName = TaoBaoLib.Identity.SetWebName();
+            if (!string.IsNullOrEmpty(webName))
             {
-                Response.Write(SetWebName);
+                Response.Write(webName);
                 Response.End();
             }
         }
