@@ -169,7 +169,7 @@ namespace IxdeDor
 				{
 					// The nick parameter arrives in the encoded form from Utility.EncodingString,
 					// so it is decoded here before it is used for lookups.
-					nick = Tools.dfObjectToStr(Utility.DecodingString((string)Request["nick"]));
+					nick = Tools.dfObjectToStr(Utility.DecodingString(Request["nick"]));
                     BindOldProd(nick, iid);
                     BindUser(nick);
 

@@ -70,13 +70,13 @@ namespace IxdeDor
 
 
 
-            switch (Tools.dfStrToInt32(Request["sort"].ToString()))
+            switch (Tools.dfStrToInt32(Request["sort"]))
             {
-                case (1):
+                case (int)TaobaoSortEnum.commissionNum_desc:
                     {
                         return "commissionNum_desc";
                     }
-                case (2):
+                case (int)TaobaoSortEnum.price_asc:
                     {
                         getSort = "price_asc";
                         s1.Attributes.Add("class", "");
@@ -85,7 +85,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetSearchPage(key, cid, (int)TaobaoSortEnum.price_asc);
                         return getSort;
                     }
-                case (3):
+                case (int)TaobaoSortEnum.price_desc:
                     {
                         getSort = "price_desc";
                         s1.Attributes.Add("class", "");
@@ -94,7 +94,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetSearchPage(key, cid, (int)TaobaoSortEnum.price_desc);
                         return getSort;
                     }
-                case (4):
+                case (int)TaobaoSortEnum.credit_desc:
                     {
                         getSort = "credit_desc";
                         s1.Attributes.Add("class", "");
@@ -103,7 +103,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetSearchPage(key, cid, (int)TaobaoSortEnum.credit_desc);
                         return getSort;
                     }
-                case (5):
+                case (int)TaobaoSortEnum.delistTime_desc:
                     {
                         getSort = "delistTime_desc";
                         s1.Attributes.Add("class", "");
@@ -112,7 +112,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetSearchPage(key, cid, (int)TaobaoSortEnum.delistTime_desc);
                         return getSort;
                     }
-                case (6):
+                case (int)TaobaoSortEnum.commissionRate_desc:
                     {
                         getSort = "commissionRate_desc";
                         s1.Attributes.Add("class", "");
@@ -121,7 +121,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetSearchPage(key, cid, (int)TaobaoSortEnum.commissionRate_desc);
                         return getSort;
                     }
-                case (7):
+                case (int)TaobaoSortEnum.commissionVolume_desc:
                     {
                         getSort = "commissionVolume_desc";
                         s1.Attributes.Add("class", "");
@@ -130,7 +130,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetSearchPage(key, cid, (int)TaobaoSortEnum.commissionVolume_desc);
                         return getSort;
                     }
-                case (8):
+                case (int)TaobaoSortEnum.delistTime_asc:
                     {
                         getSort = "delistTime_asc";
                         s1.Attributes.Add("class", "");

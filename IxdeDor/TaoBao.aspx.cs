@@ -41,7 +41,7 @@ namespace IxdeDor
 
             if (!Page.IsPostBack && Request["cid"] != null && !string.IsNullOrEmpty(Request["cid"]))
             {
-                cid = Tools.dfStrToInt32(Request["cid"].ToString());
+                cid = Tools.dfStrToInt32(Request["cid"]);
                 // The products are bound before the category lookup, because GetItemInfo
                 // overwrites the cid field with the value the lookup returns.
                 BindTaobao(cid);
@@ -111,7 +111,6 @@ namespace IxdeDor
         /// </summary>
         private void BindItems(string parent_id)
         {
-            DataSet ds = TaoBaoItem.GetItemCats(parent_id);
             rptItems.DataSource = TaoBaoItem.GetItemCats(parent_id);
             rptItems.DataBind();
         }
@@ -148,14 +147,14 @@ namespace IxdeDor
 
             // This sets the field, not the local getSort string; the markup reads the numeric
             // value.
-            this.getSort = Tools.dfStrToInt32(Request["sort"].ToString());
-            switch (Tools.dfStrToInt32(Request["sort"].ToString()))
+            this.getSort = Tools.dfStrToInt32(Request["sort"]);
+            switch (Tools.dfStrToInt32(Request["sort"]))
             {
-                case (1):
+                case (int)TaobaoSortEnum.commissionNum_desc:
                     {
                         return "commissionNum_desc";
                     }
-                case (2):
+                case (int)TaobaoSortEnum.price_asc:
                     {
                         getSort = "price_asc";
                         s1.Attributes.Add("class", "");
@@ -166,7 +165,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetCatPage(cid, (int)TaobaoSortEnum.price_asc);
                         return getSort;
                     }
-                case (3):
+                case (int)TaobaoSortEnum.price_desc:
                     {
                         getSort = "price_desc";
                         s1.Attributes.Add("class", "");
@@ -176,7 +175,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetCatPage(cid, (int)TaobaoSortEnum.price_desc);
                         return getSort;
                     }
-                case (4):
+                case (int)TaobaoSortEnum.credit_desc:
                     {
                         getSort = "credit_desc";
                         s1.Attributes.Add("class", "");
@@ -185,7 +184,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetCatPage(cid, (int)TaobaoSortEnum.credit_desc);
                         return getSort;
                     }
-                case (5):
+                case (int)TaobaoSortEnum.delistTime_desc:
                     {
                         getSort = "delistTime_desc";
                         s1.Attributes.Add("class", "");
@@ -194,7 +193,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetCatPage(cid, (int)TaobaoSortEnum.delistTime_desc);
                         return getSort;
                     }
-                case (6):
+                case (int)TaobaoSortEnum.commissionRate_desc:
                     {
                         getSort = "commissionRate_desc";
                         s1.Attributes.Add("class", "");
@@ -203,7 +202,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetCatPage(cid, (int)TaobaoSortEnum.commissionRate_desc);
                         return getSort;
                     }
-                case (7):
+                case (int)TaobaoSortEnum.commissionVolume_desc:
                     {
                         getSort = "commissionVolume_desc";
                         s1.Attributes.Add("class", "");
@@ -212,7 +211,7 @@ namespace IxdeDor
                         ucPageNo.LinkFormat = UrlWrite.SetCatPage(cid, (int)TaobaoSortEnum.commissionVolume_desc);
                         return getSort;
                     }
-                case (8):
+                case (int)TaobaoSortEnum.delistTime_asc:
                     {
                         getSort = "delistTime_asc";
                         s1.Attributes.Add("class", "");

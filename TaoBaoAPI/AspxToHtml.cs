@@ -77,7 +77,6 @@ namespace TaoBaoAPI
         {
             string text;
             StreamReader myReader = null;
-            StreamWriter myWriter = null;
             System.Text.Encoding encode = System.Text.Encoding.GetEncoding("utf-8");
 
             //创建打开工程的web流

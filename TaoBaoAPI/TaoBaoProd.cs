@@ -57,8 +57,7 @@ namespace TaoBaoAPI
             XmlDocument xmlResp = new XmlDocument();
             xmlResp.XmlResolver = null;
             xmlResp.LoadXml(resultStr);
-            XmlNode itemNode = xmlResp.DocumentElement.ChildNodes.Item(0);
-            return itemNode;
+            return xmlResp.DocumentElement.ChildNodes.Item(0);
         }
         /// <summary>
         /// 搜索卖家的淘宝产品资料
@@ -107,8 +106,7 @@ namespace TaoBaoAPI
             XmlDocument xmlResp = new XmlDocument();
             xmlResp.XmlResolver = null;
             xmlResp.LoadXml(resultStr);
-            XmlNode itemNode = xmlResp.DocumentElement.ChildNodes.Item(0);
-            return itemNode;
+            return xmlResp.DocumentElement.ChildNodes.Item(0);
         }
     }
 }

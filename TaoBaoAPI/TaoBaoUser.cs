@@ -74,8 +74,7 @@ namespace TaoBaoAPI
             xd.LoadXml(rst);
             // Returns only the first child of the response root; an error response still parses
             // and is returned as a node, not thrown.
-            XmlNode node = xd.DocumentElement.ChildNodes.Item(0);
-            return node;
+            return xd.DocumentElement.ChildNodes.Item(0);
           
         }
     }

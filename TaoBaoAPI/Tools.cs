@@ -52,12 +52,9 @@ namespace TaoBaoAPI
             // Request and read failures here happen before any try block, so they reach the caller
             // directly.
             System.Net.WebResponse objNetResponse = objNetRequest.GetResponse();
-            objReader = new System.IO.StreamReader(objNetResponse.GetResponseStream(), objEncoding);
             try
             {
 
-                // This opens a second reader over the same response stream, replacing the one
-                // created above; only this second reader gets closed.
                 objReader = new System.IO.StreamReader(objNetResponse.GetResponseStream(), objEncoding);
 
                 strResult = objReader.ReadToEnd();

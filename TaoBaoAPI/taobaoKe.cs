@@ -85,8 +85,7 @@ namespace TaoBaoAPI
             XmlDocument xmlResp = new XmlDocument();
             xmlResp.XmlResolver = null;
             xmlResp.LoadXml(resultStr);
-            XmlNode ndPromotion = xmlResp.DocumentElement.ChildNodes.Item(0);
-            return ndPromotion.FirstChild;
+            return xmlResp.DocumentElement.ChildNodes.Item(0).FirstChild;
         }
 
         #endregion
@@ -145,8 +144,7 @@ namespace TaoBaoAPI
             XmlDocument xmlResp = new XmlDocument();
             xmlResp.XmlResolver = null;
             xmlResp.LoadXml(resultStr);
-            XmlNode ndPromotion = xmlResp.DocumentElement.ChildNodes.Item(0);
-            return ndPromotion.FirstChild;
+            return xmlResp.DocumentElement.ChildNodes.Item(0).FirstChild;
         }
         #endregion
         #region 获取淘宝客信息
@@ -199,7 +197,7 @@ namespace TaoBaoAPI
             {
                 try
                 {
-                    result = (this).GetItemsGet(model, app_key, app_secret, out count);
+                    result = this.GetItemsGet(model, app_key, app_secret, out count);
                 }
                 catch
                 {
@@ -211,7 +209,7 @@ namespace TaoBaoAPI
             {
                 try
                 {
-                    return (this).GetItemsGet(model, Utility.ArrAppKey(i), Utility.ArrAppSecret(i), out count);
+                    return this.GetItemsGet(model, Utility.ArrAppKey(i), Utility.ArrAppSecret(i), out count);
                 }
                 catch
                 {
@@ -355,8 +353,7 @@ namespace TaoBaoAPI
             XmlDocument xmlResp = new XmlDocument();
             xmlResp.XmlResolver = null;
             xmlResp.LoadXml(resultStr);
-            XmlNode ndPromotion = xmlResp.DocumentElement.ChildNodes.Item(0);
-            return ndPromotion.FirstChild;
+            return xmlResp.DocumentElement.ChildNodes.Item(0).FirstChild;
         }
 
         #endregion

@@ -57,8 +57,7 @@ namespace TaoBaoAPI
             XmlDocument xmlResp = new XmlDocument();
             xmlResp.XmlResolver = null;
             xmlResp.LoadXml(resultStr);
-            XmlNodeList xmlNodeList = xmlResp.SelectNodes("shop_get_response/shop");
-            return xmlNodeList.Item(0);
+            return xmlResp.SelectNodes("shop_get_response/shop").Item(0);
         }
     }
 }

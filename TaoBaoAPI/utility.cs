@@ -38,13 +38,11 @@ namespace TaoBaoAPI
             if (!string.IsNullOrEmpty(html))
             {
 
-                html = System.Text.RegularExpressions.Regex.Replace(html, @"<a.*?>|</a>", "");
-                return html;
+                return System.Text.RegularExpressions.Regex.Replace(html, @"<a.*?>|</a>", "");
             }
             else
             {
-                html = string.Empty;
-                return html;
+                return string.Empty;
             }
 
         }
@@ -95,8 +93,7 @@ namespace TaoBaoAPI
             {
                 sbHtml.Append(kvp.Key + "=" + System.Web.HttpUtility.UrlEncode(kvp.Value, Encoding.UTF8) + "&");
             }
-            string url = serverUrl + sbHtml.ToString().TrimEnd(new char[] { '&' });
-            return url;
+            return serverUrl + sbHtml.ToString().TrimEnd(new char[] { '&' });
             #endregion
         }
 

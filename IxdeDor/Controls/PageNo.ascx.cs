@@ -82,7 +82,7 @@ namespace IxdeDor.Controls
             }
             // Ceiling division. For example, 100 rows at 24 per page gives 4 full pages with a
             // remainder, so 5 pages in total.
-            int TotalPages = Convert.ToInt32((m_TotalRows / m_RowsPerPage).ToString());//总页数
+            int TotalPages = m_TotalRows / m_RowsPerPage;//总页数
             if (m_TotalRows % m_RowsPerPage != 0)
             {
                 TotalPages++;
