@@ -50,7 +50,7 @@ namespace TaoBaoAPI
         {
             TopXmlRestClient client = new TopXmlRestClient("http://gw.api.taobao.com/router/rest", appKey, appSecret);
             ItemGetRequest req = new ItemGetRequest();
-            req.Fields = "iid,detail_url,num_iid,title,nick,type,cid,seller_credit,props,input_pids,input_str,desc,pic_url,num,valid_thru,list_time,delist_time,stuff_status,location,price,post_fee,express_fee,ems_fee,has_discount,freight_payer,has_invoice,has_warranty,has_showcase,modified,increment,auto_repost,approve_status,postage_id,product_id,auction_point,property_alias,itemimg,propimg,sku,outer_id,is_virtural,is_taobao,is_ex,video";
+            req.Fields = "iid,detail_url,num_iid,title,nick,type,cid,seller_cids,props,input_pids,input_str,desc,pic_url,num,valid_thru,list_time,delist_time,stuff_status,location,price,post_fee,express_fee,ems_fee,has_discount,freight_payer,has_invoice,has_warranty,has_showcase,modified,increment,auto_repost,approve_status,postage_id,product_id,auction_point,property_alias,itemimg,propimg,sku,outer_id,is_virtural,is_taobao,is_ex,video";
             req.Nick = nick;
             req.Iid = iid;
             string resultStr = client.GetResponse(req);
@@ -100,7 +100,7 @@ namespace TaoBaoAPI
         {
             TopXmlRestClient client = new TopXmlRestClient("http://gw.api.taobao.com/router/rest", appKey, appSecret);
             ItemsSearchRequest req = new ItemsSearchRequest();
-            req.Fields = "iid,title,cid,pic_path,price,seller_credit,desc,sku";
+            req.Fields = "iid,title,cid,pic_path,price,seller_cids,desc,sku";
             req.Nicks = nick;
             string resultStr = client.GetResponse(req);
             XmlDocument xmlResp = new XmlDocument();

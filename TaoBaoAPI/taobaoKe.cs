@@ -134,7 +134,7 @@ namespace TaoBaoAPI
         {
             TopXmlRestClient client = new TopXmlRestClient("http://gw.api.taobao.com/router/rest", appKey, appSecret);
             TaobaokeItemsDetailGetRequest req = new TaobaokeItemsDetailGetRequest();
-            req.Fields = "click_url,shop_click_url,seller_credit_score,iid,detail_url,num_iid,title,nick,type,cid,seller_credit,props,input_pids,input_str,"
+            req.Fields = "click_url,shop_click_url,seller_credit_score,iid,detail_url,num_iid,title,nick,type,cid,seller_cids,props,input_pids,input_str,"
                        + "desc,pic_url,num,valid_thru,list_time,delist_time,stuff_status,location,price,post_fee,express_fee,ems_fee,has_discount,"
                        + "freight_payer,has_invoice,has_warranty,has_showcase,modified,increment,auto_repost,approve_status,postage_id,"
                        + "product_id,auction_point,property_alias,itemimg,propimg,sku,outer_id,is_virtural,is_taobao,is_ex,video,volume";
